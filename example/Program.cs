@@ -1,6 +1,7 @@
 // The game's part: short sessions that drive each plug-in through the stand-in game.
 using System;
 using System.IO;
+using System.Linq;
 using GameEvent;
 using LevelGeneration;
 using Player;
@@ -26,3 +27,19 @@ for (var frame = 0; frame < 75; frame++) PlayerLoop.Step(0.1f);
 Input.SetKey(key, false);
 PlayerLoop.Step(0.1f);
 Console.WriteLine($"001 result: health {agent.Damage.Health} of {agent.Damage.HealthMax}, pack {PlayerBackpackManager.GetBackpack(host).AmmoStorage.GetAmmoInPack(AmmoType.ResourcePackRel)}");
+
+// 002 ResourceStack: a client joins (handshake), then picks up a MediPack of 60 carrying one of 70.
+var client = new SNet_Player { Lookup = 2 };
+SNet.Players.Add(client);
+SNet.LocalPlayer = client;
+SNet_SyncManager.OnPlayerSpawnedAgent(client);
+new ItemInLevel("MediPack", InventorySlot.ResourcePack, 70f).GetSyncComponent().AttemptPickupInteraction(ePickupItemInteractionType.Pickup, client);
+new ItemInLevel("MediPack", InventorySlot.ResourcePack, 60f).GetSyncComponent().AttemptPickupInteraction(ePickupItemInteractionType.Pickup, client);
+SNet.LocalPlayer = host;
+foreach (var player in SNet.Players)
+{
+    var backpack = PlayerBackpackManager.GetBackpack(player);
+    backpack.TryGetBackpackItem(InventorySlot.ResourcePack, out var held);
+    Console.WriteLine($"002 player {player.Lookup} holds {held?.Instance.PublicName ?? "nothing"} with {backpack.AmmoStorage.GetAmmoInPack(AmmoType.ResourcePackRel)}");
+}
+Console.WriteLine("002 in the level: " + string.Join(", ", ItemInLevel.InLevel.Select(item => $"{item.PublicName} with {item.pItemData.custom.ammo}")));

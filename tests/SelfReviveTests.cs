@@ -67,19 +67,19 @@ public class SelfReviveTests
     [Fact]
     public void HoldingSevenSecondsRevivesAndSpendsThePack()
     {
-        Carry("MediPack", 60f, 0f);
+        Carry("MediPack", 20f, 0f);
         Hold(6.5f);
         Assert.Equal(0f, _agent.Damage.Health);
 
         Hold(7.5f);
         Assert.Equal(20f, _agent.Damage.Health);
-        Assert.Equal(40f, PackAmmo);
-        Assert.True(GuiManager.InteractionLayer.Timer > 0.98f);
+        Assert.False(PlayerBackpackManager.GetBackpack(_player).TryGetBackpackItem(InventorySlot.ResourcePack, out _));
 
-        Carry("MediPack", 20f, 0f);
+        Carry("MediPack", 60f, 0f);
         Hold(7.5f);
         Assert.Equal(20f, _agent.Damage.Health);
-        Assert.False(PlayerBackpackManager.GetBackpack(_player).TryGetBackpackItem(InventorySlot.ResourcePack, out _));
+        Assert.Equal(40f, PackAmmo);
+        Assert.True(GuiManager.InteractionLayer.Timer > 0.98f);
     }
 
     [Fact]

@@ -1,8 +1,5 @@
 using BepInEx.Unity.IL2CPP;
 using BepInEx;
-using CellMenu;
-using CullingSystem;
-using Gear;
 using HarmonyLib;
 using LevelGeneration;
 using SNetwork;
@@ -10,7 +7,6 @@ using static Solrelix.ResourceStack.PluginInfo;
 
 namespace Solrelix.ResourceStack;
 
-[BepInPlugin(GUID, NAME, VERSION)]
 internal class EntryPoint : BasePlugin
 {
     public static EntryPoint Instance;
@@ -22,6 +18,6 @@ internal class EntryPoint : BasePlugin
         m_Harmony = new Harmony(GUID);
         // Applies every [HarmonyPatch] class in this assembly, including the pickup prefix.
         m_Harmony.PatchAll();
-        Logs.LogMessage("OK");
+        Log.LogMessage("OK");
     }
 }

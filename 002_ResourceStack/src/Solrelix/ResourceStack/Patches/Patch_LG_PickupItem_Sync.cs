@@ -3,7 +3,6 @@ using Enemies;
 using SNetwork;
 using HarmonyLib;
 using Player;
-using RundownConfigurations;
 
 namespace Solrelix.ResourceStack.Patches;
 
