@@ -9,7 +9,7 @@ using BepInEx.Unity.IL2CPP;
 
 public static class Loader
 {
-    public static readonly string[] PluginDlls = { "SelfRevive", "ResourceStack" };
+    public static readonly string[] PluginDlls = { "SelfRevive", "ResourceStack", "DamageAnalyzer" };
 
     public static void LoadPlugins(string configPath)
     {

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Enemies;
 using GameEvent;
 using LevelGeneration;
 using Player;
@@ -43,3 +44,18 @@ foreach (var player in SNet.Players)
     Console.WriteLine($"002 player {player.Lookup} holds {held?.Instance.PublicName ?? "nothing"} with {backpack.AmmoStorage.GetAmmoInPack(AmmoType.ResourcePackRel)}");
 }
 Console.WriteLine("002 in the level: " + string.Join(", ", ItemInLevel.InLevel.Select(item => $"{item.PublicName} with {item.pItemData.custom.ammo}")));
+
+// 003 DamageAnalyzer: the main game starts, a bullet hits an enemy's head, frames run past LastingTime.
+new StartMainGame().Start();
+var enemy = new Dam_EnemyDamageBase
+{
+    Owner = new EnemyAgent { EnemyDataID = 20 },
+    DamageLimbs = new[] { new Dam_EnemyDamageLimb { name = "Chest" }, new Dam_EnemyDamageLimb { name = "Head", m_type = eLimbDamageType.Weakspot } },
+};
+enemy.BulletDamage(12f, agent, default, new Vector3(0f, 0f, 1f), default, false, 1, 1f, 2.5f);
+for (var frame = 1; frame <= 25; frame++)
+{
+    PlayerLoop.Step(0.1f);
+    if (frame == 1 || frame == 25)
+        Console.WriteLine($"003 frame {frame}: " + (GUI.Drawn.Count == 0 ? "nothing drawn" : string.Join(" | ", GUI.Drawn.Select(label => $"at ({label.rect.x}, {label.rect.y}): {label.text.Replace("\n", " / ")}"))));
+}

@@ -16,6 +16,7 @@ internal static class Game
         if (Directory.Exists(ConfigPath)) Directory.Delete(ConfigPath, true);
         Directory.CreateDirectory(ConfigPath);
         File.WriteAllText(Path.Combine(ConfigPath, "Solrelix.SelfRevive.cfg"), "[General Settings]\nkeyCode = J\n");
+        File.WriteAllText(Path.Combine(ConfigPath, "Solrelix.DamageAnalyzer.cfg"), "[Language Settings]\nLanguage = zh-cn\n");
         Loader.LoadPlugins(ConfigPath);
     }
 

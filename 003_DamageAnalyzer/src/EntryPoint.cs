@@ -84,11 +84,11 @@ namespace DamageAnalyzer
             // or an empty string, falls back to English.
             if (language.Value == "zh-cn")
             {
-                DamageDisplay.language = new lang.SimplifiedChinese();
+                DamageDisplay.language = new Lang.SimplifiedChinese();
             }
             else
             {
-                DamageDisplay.language = new lang.English();
+                DamageDisplay.language = new Lang.English();
             }
 
             // Both types must be registered with IL2CPP before any patch or code creates them as

@@ -104,7 +104,7 @@ namespace DamageAnalyzer.Patches
             var type = damageInfo.source.TryCast<Player.PlayerAgent>();
             var limbName = damageInfo.dam_EnemyDamageLimb != null ? damageInfo.dam_EnemyDamageLimb.name : string.Empty;
             // Damage is rounded to two places, so 12.3456 becomes 12.35.
-            EntryPoint.damageDisplay.setDamageInfo(EntryPoint.damageDisplay.damagerInfoParser((int)damageInfo.Owner.EnemyDataID, limbName, damageInfo.CurrentHealth, damageInfo.HealthMax, isKilled, damageInfo.IsImmortal, isHeadShot, iscrit, BackMulti, System.Math.Round(num, 2)));
+            Entry.EntryPoint.damageDisplay.setDamageInfo(Entry.EntryPoint.damageDisplay.damagerInfoParser((int)damageInfo.Owner.EnemyDataID, limbName, damageInfo.CurrentHealth, damageInfo.HealthMax, isKilled, damageInfo.IsImmortal, isHeadShot, iscrit, BackMulti, System.Math.Round(num, 2)));
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace DamageAnalyzer.Patches
             }
 
             DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam, __instance, dam_EnemyDamageLimb, true, __instance.Health, __instance.HealthMax));
-            EntryPoint.damageDisplay.restartTimer();
+            Entry.EntryPoint.damageDisplay.restartTimer();
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace DamageAnalyzer.Patches
             // Bullets fold precisionMulti into the damage and pass the caller's
             // allowDirectionalBonus. Melee uses dam alone and always allows the bonus.
             DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam * precisionMulti, __instance, dam_EnemyDamageLimb, allowDirectionalBonus, __instance.Health, __instance.HealthMax));
-            EntryPoint.damageDisplay.restartTimer();
+            Entry.EntryPoint.damageDisplay.restartTimer();
         }
 
         [HarmonyPatch(typeof(Dam_EnemyDamageBase), nameof(Dam_EnemyDamageBase.BulletDamage))]
