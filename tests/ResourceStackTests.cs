@@ -85,6 +85,8 @@ public class ResourceStackTests
         Assert.Same(merged, Held(client));
         Assert.Equal(90f, merged.pItemData.custom.ammo);
         Assert.Same(client, SNet.LocalPlayer);
+        Assert.Equal(100f, Pick(client, "MediPack", 40f).pItemData.custom.ammo);
+        Assert.Equal(30f, merged.pItemData.custom.ammo);
 
         SNet.LocalPlayer = new SNet_Player { Lookup = 999 };
         var unanswered = Pick(SNet.LocalPlayer, "MediPack", 60f);
