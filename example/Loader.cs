@@ -1,7 +1,6 @@
 // BepInEx's part, as the host runs it: finds every [BepInPlugin] class in the plug-in DLLs,
 // keeps one per GUID (the highest version), creates it and calls Load().
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using BepInEx;
@@ -14,7 +13,6 @@ public static class Loader
     public static void LoadPlugins(string configPath)
     {
         Paths.ConfigPath = configPath;
-        Directory.CreateDirectory(configPath);
         var plugins = PluginDlls.SelectMany(name => Assembly.Load(name).GetTypes())
             .Select(type => (type, info: type.GetCustomAttribute<BepInPlugin>()))
             .Where(p => p.info != null && typeof(BasePlugin).IsAssignableFrom(p.type))

@@ -261,8 +261,6 @@ namespace LevelGeneration
         public void AttemptInteract(pPickupItemInteraction interaction)
         {
             if (!interaction.pPlayer.TryGetPlayer(out var player)) return;
-            var backpack = PlayerBackpackManager.GetBackpack(player);
-            var slot = item.pItemData.slot;
             if (interaction.type == ePickupItemInteractionType.Place)
             {
                 PlayerBackpackManager.MasterRemoveItem(item, player);
@@ -270,6 +268,8 @@ namespace LevelGeneration
                 return;
             }
             if (!ItemInLevel.InLevel.Remove(item)) return;
+            var backpack = PlayerBackpackManager.GetBackpack(player);
+            var slot = item.pItemData.slot;
             if (backpack.TryGetBackpackItem(slot, out var carried))
             {
                 var custom = carried.Instance.GetCustomData();
