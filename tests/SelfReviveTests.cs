@@ -62,6 +62,20 @@ public class SelfReviveTests
         Carry("MediPack", 60f, 30f);
         Assert.False(SelfReviveManager.InteractionAllowed);
         Assert.Equal("", GuiManager.InteractionLayer.Button);
+
+        _agent.Damage.Health = 0f;
+        PlayerLoop.Step(0.1f);
+        Assert.True(GuiManager.InteractionLayer.InteractPromptVisible);
+        _agent.Damage.Health = 50f;
+        PlayerLoop.Step(0.1f);
+        Assert.False(SelfReviveManager.InteractionAllowed);
+    }
+
+    [Fact]
+    public void PackEventBeforeSetupIsIgnored()
+    {
+        SelfReviveManager.selfReviveUpdater = null;
+        GameEventManager.PostEvent(eGameEvent.ItemPickUp, _agent);
     }
 
     [Fact]
@@ -80,6 +94,10 @@ public class SelfReviveTests
         Assert.Equal(20f, _agent.Damage.Health);
         Assert.Equal(40f, PackAmmo);
         Assert.True(GuiManager.InteractionLayer.Timer > 0.98f);
+
+        Carry("MediPack", 60f, 0f);
+        SelfReviveManager.DoReviveSelf();
+        Assert.False(SelfReviveManager.InteractionAllowed);
     }
 
     [Fact]

@@ -91,6 +91,8 @@ namespace SelfRevive.Handlers
 
             PlayerBackpackManager.LocalBackpack.AmmoStorage.SetAmmo(AmmoType.ResourcePackRel, ammoInPack - 20.0f);
             ReviveSelf();
+            // The player is up again, so InteractionAllowed turns false.
+            Update();
         }
     }
 

@@ -8,6 +8,8 @@ namespace SelfRevive.Handlers
     /// </summary>
     internal sealed class SelfReviveUpdater : MonoBehaviour
     {
+        private bool _PlayerDown;
+
         private void Awake()
         {
             // Clears state on create and destroy so a stale pack never carries over between player
@@ -18,6 +20,15 @@ namespace SelfRevive.Handlers
         private void OnDestroy()
         {
             SelfReviveManager.Clear();
+        }
+
+        private void Update()
+        {
+            // Going down or being revived raises no pack event, so the manager re-evaluates when
+            // the down state changes.
+            if (SelfReviveManager.localPlayerAgent == null || SelfReviveManager.IsPlayerDown() == _PlayerDown) return;
+            _PlayerDown = !_PlayerDown;
+            SelfReviveManager.Update();
         }
 
         public void UpdateBackPackItem()

@@ -55,9 +55,10 @@ namespace SelfRevive.Patches
                 case GameEvent.eGameEvent.ItemPickUp:
                 case GameEvent.eGameEvent.ItemInPack_Broadcast:
                 case GameEvent.eGameEvent.ItemRemoved_Broadcast:
-                    // Assumes the Setup postfix has already stored the updater; before that this
-                    // is null.
-                    SelfReviveManager.selfReviveUpdater.UpdateBackPackItem();
+                    // Before the Setup postfix has stored the updater, or once its agent is
+                    // destroyed, there is nothing to refresh.
+                    if (SelfReviveManager.selfReviveUpdater != null)
+                        SelfReviveManager.selfReviveUpdater.UpdateBackPackItem();
                     break;
             }
         }
