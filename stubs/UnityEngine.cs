@@ -30,8 +30,6 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component, new()
         {
-            if (typeof(T).Assembly != typeof(GameObject).Assembly && !Il2CppInterop.Runtime.Injection.ClassInjector.IsRegistered(typeof(T)))
-                throw new InvalidOperationException(typeof(T).Name + " is not registered in Il2Cpp");
             var component = new T { gameObject = this };
             components.Add(component);
             PlayerLoop.Send(component, "Awake");
@@ -46,6 +44,13 @@ namespace UnityEngine
 
     public class Component : Object
     {
+        /// <summary>A plug-in's component can be made, by AddComponent or new, only once its type is registered in Il2Cpp.</summary>
+        public Component()
+        {
+            if (GetType().Assembly != typeof(Component).Assembly && !Il2CppInterop.Runtime.Injection.ClassInjector.IsRegistered(GetType()))
+                throw new InvalidOperationException(GetType().Name + " is not registered in Il2Cpp");
+        }
+
         public GameObject gameObject { get; internal set; }
     }
 

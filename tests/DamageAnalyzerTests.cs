@@ -82,6 +82,10 @@ public class DamageAnalyzerTests
         DamageDisplay.showDamage = false;
         Assert.Contains(new string('=', 70), text);
         Assert.Contains($"{DamageDisplay.language.KILL} {DamageDisplay.language.CRIT} 10<", text);
+
+        Assert.DoesNotContain(DamageDisplay.language.KILL, BulletHit(Enemy(), precisionMulti: 6f));
+        Enemy().MeleeDamage(60f, new PlayerAgent(), default, default, 1);
+        Assert.DoesNotContain(DamageDisplay.language.KILL, Shown());
     }
 
     [Fact]

@@ -31,7 +31,8 @@ namespace DamageAnalyzer
 
         /// <summary>
         /// Builds one hit's text: the name and hit part and the HP bar in the bar font, then the hints
-        /// and the damage in the hint font, each part behind its setting.
+        /// and the damage in the hint font, each part behind its setting. currentHealth is the pre-hit
+        /// health, so the bar shows what the hit leaves (all of it on an immortal enemy).
         /// </summary>
         public string damagerInfoParser(int enemyId, string limbName, float currentHealth, float healthMax, bool isKilled, bool isImmortal, bool isArmor, bool isCrit, bool backMulti, double damage)
         {
@@ -40,7 +41,7 @@ namespace DamageAnalyzer
             if (showPos) bar.Append(language.HitPos_DESC).Append(' ').Append(Translate.EnemyLim(limbName));
             if (showHPBar)
             {
-                var remaining = (int)Math.Ceiling(barLength * Mathf.Clamp01(currentHealth / healthMax));
+                var remaining = (int)Math.Ceiling(barLength * Mathf.Clamp01((isImmortal ? currentHealth : currentHealth - (float)damage) / healthMax));
                 bar.Append('\n').Append(Repeat(barFillChar_Remaining, remaining)).Append(Repeat(barFillChar_Losted, barLength - remaining));
             }
 

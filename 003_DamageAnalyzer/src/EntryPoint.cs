@@ -32,9 +32,10 @@ namespace DamageAnalyzer
         public static ConfigEntry<bool> showPos { get; set; }
 
         /// <summary>
-        /// Single shared instance; its settings live in static fields set in Load.
+        /// Single shared instance, made in Load once its type is registered; its settings live in
+        /// static fields set in Load.
         /// </summary>
-        public static DamageDisplay damageDisplay = new();
+        public static DamageDisplay damageDisplay;
         /// <summary>
         /// Created on type initialization, before Load runs; the true argument saves the file so
         /// missing keys are written with their defaults.
@@ -95,6 +96,7 @@ namespace DamageAnalyzer
             // Unity components, so this runs before PatchAll.
             Il2CppInterop.Runtime.Injection.ClassInjector.RegisterTypeInIl2Cpp<Utils.Timer>();
             Il2CppInterop.Runtime.Injection.ClassInjector.RegisterTypeInIl2Cpp<DamageDisplay>();
+            damageDisplay = new();
 
             // PatchAll runs last, after settings and language are set, so patched game code never
             // reads unset DamageDisplay fields.

@@ -25,6 +25,7 @@ namespace DamageAnalyzer.Entry
             // add them as components, as PrepareInjection does.
             ClassInjector.RegisterTypeInIl2Cpp<Timer>();
             ClassInjector.RegisterTypeInIl2Cpp<DamageDisplay>();
+            damageDisplay = new();
             new Harmony("Beltavik.DamageAnalyzer").PatchAll();
             Logs.Info("OK");
         }
@@ -35,7 +36,6 @@ namespace DamageAnalyzer.Entry
         /// </summary>
         static EntryPoint()
         {
-            damageDisplay = new();
             config_path = new ConfigFile(Path.Combine(Paths.ConfigPath, "Solrelix.DamageAnalyzer.cfg"), true);
         }
 

@@ -108,13 +108,14 @@ namespace DamageAnalyzer.Patches
         }
 
         /// <summary>
-        /// A prefix runs before the game's method, so Health is still the pre-hit value. Only the
-        /// prefixes restart the display timer.
+        /// A prefix runs before the game's method, so Health is still the pre-hit value; it is kept in
+        /// __state for the postfix. Only the prefixes restart the display timer.
         /// </summary>
         [HarmonyPatch(typeof(Dam_EnemyDamageBase), nameof(Dam_EnemyDamageBase.MeleeDamage))]
         [HarmonyPrefix]
-        public static void Prefix_MeleeDamage(Dam_EnemyDamageBase __instance, float dam,Agent sourceAgent,Vector3 position,Vector3 direction,int limbID = 0,float staggerMulti = 1f,float precisionMulti = 1f,float backstabberMulti = 1f,float sleeperMulti = 1f)
+        public static void Prefix_MeleeDamage(Dam_EnemyDamageBase __instance, out float __state, float dam,Agent sourceAgent,Vector3 position,Vector3 direction,int limbID = 0,float staggerMulti = 1f,float precisionMulti = 1f,float backstabberMulti = 1f,float sleeperMulti = 1f)
         {
+            __state = __instance == null ? 0f : __instance.Health;
             if (__instance == null) return;
             DamageDisplay.dam_EnemyDamageBase = __instance;
 
@@ -130,12 +131,13 @@ namespace DamageAnalyzer.Patches
         }
 
         /// <summary>
-        /// The postfix runs after the original method returns and reads Health at that point. It
-        /// reports the same hit a second time without restarting the timer.
+        /// The postfix runs after the original method returns, when Health has already taken the
+        /// hit, so it reports the same hit from the prefix's pre-hit health, without restarting the
+        /// timer.
         /// </summary>
         [HarmonyPatch(typeof(Dam_EnemyDamageBase), nameof(Dam_EnemyDamageBase.MeleeDamage))]
         [HarmonyPostfix]
-        public static void Postfix_MeleeDamage(Dam_EnemyDamageBase __instance, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, int limbID = 0, float staggerMulti = 1f, float precisionMulti = 1f, float backstabberMulti = 1f, float sleeperMulti = 1f)
+        public static void Postfix_MeleeDamage(Dam_EnemyDamageBase __instance, float __state, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, int limbID = 0, float staggerMulti = 1f, float precisionMulti = 1f, float backstabberMulti = 1f, float sleeperMulti = 1f)
         {
             if (__instance == null) return;
             DamageDisplay.dam_EnemyDamageBase = __instance;
@@ -146,13 +148,14 @@ namespace DamageAnalyzer.Patches
                 dam_EnemyDamageLimb = __instance.DamageLimbs[limbID];
             }
 
-            DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam, __instance, dam_EnemyDamageLimb, true, __instance.Health, __instance.HealthMax));
+            DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam, __instance, dam_EnemyDamageLimb, true, __state, __instance.HealthMax));
         }
 
         [HarmonyPatch(typeof(Dam_EnemyDamageBase), nameof(Dam_EnemyDamageBase.BulletDamage))]
         [HarmonyPrefix]
-        public static void Prefix_BulletDamage(Dam_EnemyDamageBase __instance, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, Vector3 normal, bool allowDirectionalBonus, int limbID = 0, float staggerMulti = 1f, float precisionMulti = 1f)
+        public static void Prefix_BulletDamage(Dam_EnemyDamageBase __instance, out float __state, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, Vector3 normal, bool allowDirectionalBonus, int limbID = 0, float staggerMulti = 1f, float precisionMulti = 1f)
         {
+            __state = __instance == null ? 0f : __instance.Health;
             if (__instance == null) return;
             DamageDisplay.dam_EnemyDamageBase = __instance;
 
@@ -170,7 +173,7 @@ namespace DamageAnalyzer.Patches
 
         [HarmonyPatch(typeof(Dam_EnemyDamageBase), nameof(Dam_EnemyDamageBase.BulletDamage))]
         [HarmonyPostfix]
-        public static void Postfix_BulletDamage(Dam_EnemyDamageBase __instance, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, Vector3 normal, bool allowDirectionalBonus, int limbID, float staggerMulti = 1f, float precisionMulti = 1f)
+        public static void Postfix_BulletDamage(Dam_EnemyDamageBase __instance, float __state, float dam, Agent sourceAgent, Vector3 position, Vector3 direction, Vector3 normal, bool allowDirectionalBonus, int limbID, float staggerMulti = 1f, float precisionMulti = 1f)
         {
             if (__instance == null) return;
             DamageDisplay.dam_EnemyDamageBase = __instance;
@@ -181,7 +184,7 @@ namespace DamageAnalyzer.Patches
                 dam_EnemyDamageLimb = __instance.DamageLimbs[limbID];
             }
 
-            DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam * precisionMulti, __instance, dam_EnemyDamageLimb, allowDirectionalBonus, __instance.Health, __instance.HealthMax));
+            DamageHandler(new(position, direction, sourceAgent, __instance.Owner, __instance.IsImortal, dam * precisionMulti, __instance, dam_EnemyDamageLimb, allowDirectionalBonus, __state, __instance.HealthMax));
         }
     }
 }
