@@ -41,8 +41,7 @@ namespace ResourceStack.Utils
                 float currentStackAmmo = backpack.AmmoStorage.GetAmmoInPack(ammoType);
                 float newStackAmmo = item.pItemData.custom.ammo + currentStackAmmo;
 
-                Player.pItemData_Custom custom = default;
-                custom = item.GetCustomData();
+                Player.pItemData_Custom custom = item.GetCustomData();
                 // Example: a cap of 100, 60 carried and 70 on the ground gives 130. The picked-up
                 // item is filled to 100, and the remaining 30 go into the backpack's ammo for that
                 // slot.
@@ -69,8 +68,7 @@ namespace ResourceStack.Utils
         public static void TryStackItem(Player.pItemData data, SNetwork.SNet_Player player)
         {
             //called from master
-            Item itemInLevel = null;
-            if (player == null || !Player.PlayerBackpackManager.TryGetItemInLevelFromItemData(data, out itemInLevel) || itemInLevel == null)
+            if (player == null || !Player.PlayerBackpackManager.TryGetItemInLevelFromItemData(data, out var itemInLevel) || itemInLevel == null)
             {
                 return;
             }
@@ -81,9 +79,9 @@ namespace ResourceStack.Utils
                 return;
             }
 
-            var item = itemInLevel.pItemData.slot;
+            var slot = itemInLevel.pItemData.slot;
 
-            if (item != Player.InventorySlot.Consumable && item != Player.InventorySlot.ResourcePack)
+            if (slot != Player.InventorySlot.Consumable && slot != Player.InventorySlot.ResourcePack)
             {
                 itemInLevel.TryCast<ItemInLevel>().GetSyncComponent().AttemptPickupInteraction(ePickupItemInteractionType.Pickup, player);
                 return;
@@ -91,7 +89,7 @@ namespace ResourceStack.Utils
 
             var backpack = Player.PlayerBackpackManager.GetBackpack(player);
 
-            if (!backpack.TryGetBackpackItem(item, out var instance))
+            if (!backpack.TryGetBackpackItem(slot, out var instance))
             {
                 itemInLevel.TryCast<ItemInLevel>().GetSyncComponent().AttemptPickupInteraction(ePickupItemInteractionType.Pickup, player);
                 return;
@@ -100,18 +98,17 @@ namespace ResourceStack.Utils
             if (instance.Instance.PublicName == itemInLevel.PublicName)
             {
                 float maxAmmo = itemInLevel.ItemDataBlock.ConsumableAmmoMax;
-                if (itemInLevel.pItemData.slot == Player.InventorySlot.ResourcePack)
+                if (slot == Player.InventorySlot.ResourcePack)
                 {
                     maxAmmo = 100f;
                 }
 
 
-                Player.AmmoType ammoType = (item == Player.InventorySlot.ResourcePack) ? Player.AmmoType.ResourcePackRel : Player.AmmoType.CurrentConsumable;
+                Player.AmmoType ammoType = (slot == Player.InventorySlot.ResourcePack) ? Player.AmmoType.ResourcePackRel : Player.AmmoType.CurrentConsumable;
                 float currentStackAmmo = backpack.AmmoStorage.GetAmmoInPack(ammoType);
                 float newStackAmmo = itemInLevel.pItemData.custom.ammo + currentStackAmmo;
 
-                Player.pItemData_Custom custom = default;
-                custom = itemInLevel.GetCustomData();
+                Player.pItemData_Custom custom = itemInLevel.GetCustomData();
                 if (newStackAmmo > maxAmmo)
                 {
                     custom.ammo = maxAmmo;

@@ -29,23 +29,23 @@ internal static class ResourceStackManager
             if (item.pItemData.slot == InventorySlot.ResourcePack)
                 AmmoCap = 100f;
             AmmoType ammoType = (item.pItemData.slot == InventorySlot.ResourcePack) ? AmmoType.ResourcePackRel : AmmoType.CurrentConsumable;
-            float num = backpack.AmmoStorage.GetAmmoInPack(ammoType);
-            float num2 = item.pItemData.custom.ammo + num;
-            pItemData_Custom cusData = item.GetCustomData();
+            float currentStackAmmo = backpack.AmmoStorage.GetAmmoInPack(ammoType);
+            float newStackAmmo = item.pItemData.custom.ammo + currentStackAmmo;
+            pItemData_Custom custom = item.GetCustomData();
             // Overflow example: cap 100, picked-up 60 plus backpack 70 gives 130; the item keeps
             // 100 and the backpack's ammo storage is set to 30, so the old item stays.
-            if (num2 > AmmoCap)
+            if (newStackAmmo > AmmoCap)
             {
-                cusData.ammo = AmmoCap;
-                item.SetCustomData(cusData, false);
-                backpack.AmmoStorage.SetAmmo(ammoType, num2 - AmmoCap);
+                custom.ammo = AmmoCap;
+                item.SetCustomData(custom, false);
+                backpack.AmmoStorage.SetAmmo(ammoType, newStackAmmo - AmmoCap);
                 return;
             }
             // Only when everything fits is the backpack item removed, and before the combined
             // amount is written.
             PlayerBackpackManager.MasterRemoveItem(backpackItem.Instance, player);
-            cusData.ammo = num2;
-            item.SetCustomData(cusData, false);
+            custom.ammo = newStackAmmo;
+            item.SetCustomData(custom, false);
         }
     }
 }

@@ -48,25 +48,25 @@ internal static class Patch_LG_PickupItem_Sync
             if (backpackItem.Instance.pItemData.custom.ammo >= max)
                 return;
 
-            var ammo = item.pItemData.slot == InventorySlot.ResourcePack ? AmmoType.ResourcePackRel : AmmoType.CurrentConsumable;
-            var ammo2 = backpack.AmmoStorage.GetAmmoInPack(ammo);
+            var ammoType = item.pItemData.slot == InventorySlot.ResourcePack ? AmmoType.ResourcePackRel : AmmoType.CurrentConsumable;
+            var currentStackAmmo = backpack.AmmoStorage.GetAmmoInPack(ammoType);
             // Example: picked-up 60 plus carried 70 with max 100 gives 130, so the pickup becomes
             // 100 and the backpack keeps 30.
-            var ammo3 = item.pItemData.custom.ammo + ammo2;
-            var pItemData_Custom = item.GetCustomData();
-            if (ammo3 > max)
+            var newStackAmmo = item.pItemData.custom.ammo + currentStackAmmo;
+            var custom = item.GetCustomData();
+            if (newStackAmmo > max)
             {
-                pItemData_Custom.ammo = max;
-                item.SetCustomData(pItemData_Custom, false);
-                backpack.AmmoStorage.SetAmmo(ammo, (ammo3 - max));
+                custom.ammo = max;
+                item.SetCustomData(custom, false);
+                backpack.AmmoStorage.SetAmmo(ammoType, newStackAmmo - max);
             }
             else
             {
                 // Total fits under the cap, so the carried item is removed and its whole amount
                 // moves into the picked-up one.
                 PlayerBackpackManager.MasterRemoveItem(backpackItem.Instance, player);
-                pItemData_Custom.ammo = ammo3;
-                item.SetCustomData(pItemData_Custom, false);
+                custom.ammo = newStackAmmo;
+                item.SetCustomData(custom, false);
             }
         }
     }
