@@ -49,7 +49,7 @@ public class DamageAnalyzerTests
         new Harmony("Beltavik.DamageAnalyzer").UnpatchAll("Beltavik.DamageAnalyzer");
         new Entry().Load();
         Assert.Equal("Scout", Translate.EnemyName(20));
-        Assert.Equal("Head", Translate.EnemyLim("Head"));
+        Assert.Equal("Head", Translate.EnemyLimb("Head"));
     }
 
     [Fact]
@@ -106,7 +106,7 @@ public class DamageAnalyzerTests
     public void UnknownIdsAndCollidersGiveUnknown()
     {
         Assert.Equal(DamageDisplay.language.UNKNOWN, Translate.EnemyName(999));
-        Assert.Equal(DamageDisplay.language.UNKNOWN, Translate.EnemyLim("head"));
-        Assert.Equal(DamageDisplay.language.EGG, Translate.EnemyLim("EggSack_3"));
+        Assert.Equal(DamageDisplay.language.UNKNOWN, Translate.EnemyLimb("head"));
+        Assert.Equal(DamageDisplay.language.EGG, Translate.EnemyLimb("EggSack_3"));
     }
 }

@@ -38,7 +38,7 @@ namespace DamageAnalyzer
         {
             var bar = new StringBuilder();
             if (showName) bar.Append(Translate.EnemyName(enemyId)).Append(' ');
-            if (showPos) bar.Append(language.HitPos_DESC).Append(' ').Append(Translate.EnemyLim(limbName));
+            if (showPos) bar.Append(language.HitPos_DESC).Append(' ').Append(Translate.EnemyLimb(limbName));
             if (showHPBar)
             {
                 var remaining = (int)Math.Ceiling(barLength * Mathf.Clamp01((isImmortal ? currentHealth : currentHealth - (float)damage) / healthMax));

@@ -62,22 +62,22 @@ namespace DamageAnalyzer.Patches
         /// </summary>
         private static void DamageHandler(BasicDamageInfo damageInfo)
         {
-            var num = damageInfo.rawDamage;
-            var iscrit = false;
-            var isHeadShot = false;
-            var BackMulti = false;
+            var damage = damageInfo.rawDamage;
+            var isCrit = false;
+            var isArmor = false;
+            var backMulti = false;
             // With no limb, both zone flags stay false and the limb name is empty.
             if (damageInfo.dam_EnemyDamageLimb != null)
             {
                 var dam_EnemyDamageLimb = damageInfo.dam_EnemyDamageLimb;
                 if (dam_EnemyDamageLimb.m_type == eLimbDamageType.Weakspot)
                 {
-                    iscrit = true;
+                    isCrit = true;
                 }
 
                 if (dam_EnemyDamageLimb.m_type == eLimbDamageType.Armor)
                 {
-                    isHeadShot = true;
+                    isArmor = true;
                 }
             }
 
@@ -88,23 +88,23 @@ namespace DamageAnalyzer.Patches
                 // Multiplier = Clamp01(dot + 0.25) + 1, which always lies in [1, 2]. A dot of 1
                 // (the hit travels the way the enemy faces) gives 2x. A dot of 0 gives 1.25x, and
                 // -0.25 or below gives 1x.
-                var num2 = Vector3.Dot(damageInfo.Owner.Forward, damageInfo.direction);
-                num2 = Mathf.Clamp01(num2 + 0.25f) + 1f;
-                num *= num2;
+                var directionalMulti = Vector3.Dot(damageInfo.Owner.Forward, damageInfo.direction);
+                directionalMulti = Mathf.Clamp01(directionalMulti + 0.25f) + 1f;
+                damage *= directionalMulti;
                 // Set only when the multiplier actually raised the damage, so zero raw damage or a
                 // head-on hit never sets it.
-                if (num > damageInfo.rawDamage)
+                if (damage > damageInfo.rawDamage)
                 {
-                    BackMulti = true;
+                    backMulti = true;
                 }
             }
 
             // Reaching exactly zero counts as a kill: a hit for 10 on 10 health is a kill.
-            var isKilled = damageInfo.CurrentHealth - num <= 0;
+            var isKilled = damageInfo.CurrentHealth - damage <= 0;
             var type = damageInfo.source.TryCast<Player.PlayerAgent>();
             var limbName = damageInfo.dam_EnemyDamageLimb != null ? damageInfo.dam_EnemyDamageLimb.name : string.Empty;
             // Damage is rounded to two places, so 12.3456 becomes 12.35.
-            Entry.EntryPoint.damageDisplay.setDamageInfo(Entry.EntryPoint.damageDisplay.damagerInfoParser((int)damageInfo.Owner.EnemyDataID, limbName, damageInfo.CurrentHealth, damageInfo.HealthMax, isKilled, damageInfo.IsImmortal, isHeadShot, iscrit, BackMulti, System.Math.Round(num, 2)));
+            Entry.EntryPoint.damageDisplay.setDamageInfo(Entry.EntryPoint.damageDisplay.damagerInfoParser((int)damageInfo.Owner.EnemyDataID, limbName, damageInfo.CurrentHealth, damageInfo.HealthMax, isKilled, damageInfo.IsImmortal, isArmor, isCrit, backMulti, System.Math.Round(damage, 2)));
         }
 
         /// <summary>

@@ -66,26 +66,26 @@ namespace DamageAnalyzer.Utils
         /// so that numbered or suffixed colliders, such as any name starting with "EggSack", fall
         /// into one group. A null name throws on StartsWith.
         /// </summary>
-        public static string EnemyLim(string LimName)
+        public static string EnemyLimb(string limbName)
         {
             // Three armour groups are matched by prefix, but BottomArmor_HitCollider is matched
             // only by exact equality.
-            if (LimName.StartsWith("UpperCenterBoxBodyArmor") || LimName.StartsWith("RightMouthBoxArmor") || LimName.StartsWith("LeftMouthBoxArmor") || LimName == "BottomArmor_HitCollider")
+            if (limbName.StartsWith("UpperCenterBoxBodyArmor") || limbName.StartsWith("RightMouthBoxArmor") || limbName.StartsWith("LeftMouthBoxArmor") || limbName == "BottomArmor_HitCollider")
             {
                 return DamageDisplay.language.UPPERCENTERBOXBODYARMOR_HITCOLLIDER;
             }
-            if (LimName.StartsWith("DefaultFlyerWeakPoint"))
+            if (limbName.StartsWith("DefaultFlyerWeakPoint"))
             {
                 return DamageDisplay.language.DEFAULTFLYERWEAKPOINT;
             }
-            if (LimName.StartsWith("EggSack"))
+            if (limbName.StartsWith("EggSack"))
             {
                 return DamageDisplay.language.EGG;
             }
 
             // From here on matching is exact and case-sensitive, so "head" or "Spine3" is logged
             // and reported as UNKNOWN.
-            switch (LimName)
+            switch (limbName)
             {
                 case "Spine":
                 case "Spine2":
@@ -117,7 +117,7 @@ namespace DamageAnalyzer.Utils
                 case "Neck":
                     return DamageDisplay.language.NECK;
                 default:
-                    Logs.Info("Unknown Enemy LimName:" + LimName);
+                    Logs.Info("Unknown Enemy LimName:" + limbName);
                     return DamageDisplay.language.UNKNOWN;
             }
         }
