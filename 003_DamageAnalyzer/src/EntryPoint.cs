@@ -40,28 +40,28 @@ namespace DamageAnalyzer
         /// Created on type initialization, before Load runs; the true argument saves the file so
         /// missing keys are written with their defaults.
         /// </summary>
-        public static ConfigFile config_path = new(Path.Combine(Paths.ConfigPath, "Solrelix.DamageAnalyzer.cfg"), true);
+        public static ConfigFile configFile = new(Path.Combine(Paths.ConfigPath, VersionInfo.GUID + ".cfg"), true);
 
         public override void Load()
         {
             // Bind returns the value already in the file if present, otherwise the default given
             // here.
-            language = config_path.Bind("Language Settings", "Language", "en-us", "Language. zh-cn or en-us.");
-            barFontSize = config_path.Bind("Font Size Settings", "BarFontSize", 13, "Bar Font Size.");
-            hintFontSize = config_path.Bind("Font Size Settings", "HintFontSize", 13, "Hint Font Size.");
-            barLength = config_path.Bind("General Settings", "HPBarLength", 70, "HP Bar Length.");
-            labelWidth = config_path.Bind("General Settings", "LabelWidth", 720, "Label Width.");
-            labelHeight = config_path.Bind("General Settings", "LabelHeight", 100, "Label Height.");
+            language = configFile.Bind("Language Settings", "Language", "en-us", "Language. zh-cn or en-us.");
+            barFontSize = configFile.Bind("Font Size Settings", "BarFontSize", 13, "Bar Font Size.");
+            hintFontSize = configFile.Bind("Font Size Settings", "HintFontSize", 13, "Hint Font Size.");
+            barLength = configFile.Bind("General Settings", "HPBarLength", 70, "HP Bar Length.");
+            labelWidth = configFile.Bind("General Settings", "LabelWidth", 720, "Label Width.");
+            labelHeight = configFile.Bind("General Settings", "LabelHeight", 100, "Label Height.");
             // Seconds the bar stays on screen after a hit.
-            lastingTime = config_path.Bind("General Settings", "LastingTime", 2.25f, "How Long Bar will Lasting before Disapper. In Sec..");
-            labelWidthOffset = config_path.Bind("General Settings", "LabelWidthOffset", 40, "Label Width Offset.");
-            labelHeightOffset = config_path.Bind("General Settings", "LabelHeightOffset", 72, "Label Height Offset.");
-            showHints = config_path.Bind("General Settings", "ShowHints", true, "Show Kill, Immortal and HP Reduce Hints.");
-            showHPBar = config_path.Bind("HP Bar Settings", "ShowHPBar", true, "Show HP Bar.");
-            barFillChar_Remaining = config_path.Bind("HP Bar Settings", "barFillChar_Remaining", "#", "HP Bar Fill Character. (Remaining HP)");
-            barFillChar_Losted = config_path.Bind("HP Bar Settings", "barFillChar_Losted", "=", "HP Bar Fill Character. (Losted HP)");
-            showName = config_path.Bind("Hit Info Settings", "showName", true, "Show Name.");
-            showPos = config_path.Bind("Hit Info Settings", "showPos", true, "Show Hit Position."); 
+            lastingTime = configFile.Bind("General Settings", "LastingTime", 2.25f, "How Long Bar will Lasting before Disapper. In Sec..");
+            labelWidthOffset = configFile.Bind("General Settings", "LabelWidthOffset", 40, "Label Width Offset.");
+            labelHeightOffset = configFile.Bind("General Settings", "LabelHeightOffset", 72, "Label Height Offset.");
+            showHints = configFile.Bind("General Settings", "ShowHints", true, "Show Kill, Immortal and HP Reduce Hints.");
+            showHPBar = configFile.Bind("HP Bar Settings", "ShowHPBar", true, "Show HP Bar.");
+            barFillChar_Remaining = configFile.Bind("HP Bar Settings", "barFillChar_Remaining", "#", "HP Bar Fill Character. (Remaining HP)");
+            barFillChar_Losted = configFile.Bind("HP Bar Settings", "barFillChar_Losted", "=", "HP Bar Fill Character. (Losted HP)");
+            showName = configFile.Bind("Hit Info Settings", "showName", true, "Show Name.");
+            showPos = configFile.Bind("Hit Info Settings", "showPos", true, "Show Hit Position."); 
             
 
             // Settings are copied into DamageDisplay once here, so edits to the config file take

@@ -9,6 +9,6 @@ namespace DamageAnalyzer
         /// BepInEx uses this as the plugin's unique identity, so changing it makes it a different
         /// plugin.
         /// </summary>
-        public const string GUID = $"Solrelix.DamageAnalyzer";
+        public const string GUID = "Solrelix.DamageAnalyzer";
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace DamageAnalyzer.Entry
 {
-    [BepInPlugin("Solrelix.DamageAnalyzer", "DamageAnalyzer", "1.1.4")]
+    [BepInPlugin(PluginInfo.GUID, PluginInfo.NAME, PluginInfo.VERSION)]
     public class EntryPoint : BasePlugin
     {
         /// <summary>
@@ -31,17 +31,17 @@ namespace DamageAnalyzer.Entry
         }
 
         /// <summary>
-        /// A static constructor runs before Load, so config_path already exists when setPlugin
+        /// A static constructor runs before Load, so configFile already exists when setPlugin
         /// binds entries. Passing true writes the file when it is created.
         /// </summary>
         static EntryPoint()
         {
-            config_path = new ConfigFile(Path.Combine(Paths.ConfigPath, "Solrelix.DamageAnalyzer.cfg"), true);
+            configFile = new ConfigFile(Path.Combine(Paths.ConfigPath, PluginInfo.GUID + ".cfg"), true);
         }
 
         public static DamageDisplay damageDisplay;
 
-        public static ConfigFile config_path;
+        public static ConfigFile configFile;
 
         public static ConfigEntry<string> language { get; set; }
 
@@ -79,22 +79,22 @@ namespace DamageAnalyzer.Entry
         {
             // Bind returns the stored value when the file has one. Otherwise it returns the
             // default given here and writes it to the file.
-            language = config_path.Bind("Language Settings", "Language", "en-us", "Language. zh-cn or en-us.");
-            barFontSize = config_path.Bind("Font Size Settings", "BarFontSize", 13, "Bar Font Size.");
-            hintFontSize = config_path.Bind("Font Size Settings", "HintFontSize", 13, "Hint Font Size.");
-            barLength = config_path.Bind("General Settings", "HPBarLength", 70, "HP Bar Length.");
-            labelWidth = config_path.Bind("General Settings", "LabelWidth", 720, "Label Width.");
-            labelHeight = config_path.Bind("General Settings", "LabelHeight", 120, "Label Height.");
-            lastingTime = config_path.Bind("General Settings", "LastingTime", 2.25f, "How Long Bar will Lasting before Disapper. In Sec..");
-            labelWidthOffset = config_path.Bind("General Settings", "LabelWidthOffset", 40, "Label Width Offset.");
-            labelHeightOffset = config_path.Bind("General Settings", "LabelHeightOffset", 92, "Label Height Offset.");
-            showHints = config_path.Bind("General Settings", "ShowHints", true, "Show Kill, Immortal and HP Reduce Hints.");
-            showHPBar = config_path.Bind("HP Bar Settings", "ShowHPBar", true, "Show HP Bar.");
-            barFillChar_Remaining = config_path.Bind("HP Bar Settings", "HPBarFillChar_Remaining", "#", "HP Bar Fill Character. (Remaining HP)");
-            barFillChar_Losted = config_path.Bind("HP Bar Settings", "HPBarFillChar_Losted", "=", "HP Bar Fill Character. (Losted HP)");
-            showName = config_path.Bind("Hit Info Settings", "ShowName", true, "Show Name.");
-            showPos = config_path.Bind("Hit Info Settings", "ShowPos", true, "Show Hit Position.");
-            showDamage = config_path.Bind("Hit Info Settings", "ShowDamage", false, "Show Damage Each Hit. (Disabled)");
+            language = configFile.Bind("Language Settings", "Language", "en-us", "Language. zh-cn or en-us.");
+            barFontSize = configFile.Bind("Font Size Settings", "BarFontSize", 13, "Bar Font Size.");
+            hintFontSize = configFile.Bind("Font Size Settings", "HintFontSize", 13, "Hint Font Size.");
+            barLength = configFile.Bind("General Settings", "HPBarLength", 70, "HP Bar Length.");
+            labelWidth = configFile.Bind("General Settings", "LabelWidth", 720, "Label Width.");
+            labelHeight = configFile.Bind("General Settings", "LabelHeight", 120, "Label Height.");
+            lastingTime = configFile.Bind("General Settings", "LastingTime", 2.25f, "How Long Bar will Lasting before Disapper. In Sec..");
+            labelWidthOffset = configFile.Bind("General Settings", "LabelWidthOffset", 40, "Label Width Offset.");
+            labelHeightOffset = configFile.Bind("General Settings", "LabelHeightOffset", 92, "Label Height Offset.");
+            showHints = configFile.Bind("General Settings", "ShowHints", true, "Show Kill, Immortal and HP Reduce Hints.");
+            showHPBar = configFile.Bind("HP Bar Settings", "ShowHPBar", true, "Show HP Bar.");
+            barFillChar_Remaining = configFile.Bind("HP Bar Settings", "HPBarFillChar_Remaining", "#", "HP Bar Fill Character. (Remaining HP)");
+            barFillChar_Losted = configFile.Bind("HP Bar Settings", "HPBarFillChar_Losted", "=", "HP Bar Fill Character. (Losted HP)");
+            showName = configFile.Bind("Hit Info Settings", "ShowName", true, "Show Name.");
+            showPos = configFile.Bind("Hit Info Settings", "ShowPos", true, "Show Hit Position.");
+            showDamage = configFile.Bind("Hit Info Settings", "ShowDamage", false, "Show Damage Each Hit. (Disabled)");
             // Values are copied once at load, so later edits to the entries do not reach
             // DamageDisplay.
             DamageDisplay.lastingTime = lastingTime.Value;
